@@ -68,7 +68,7 @@ public class ScreenShake {
     #region Methods
 
     /// <summary>
-    /// Without a TimeBase, Update fails on the first Time access.
+    /// Takes the engine's time when no TimeBase was set. Update calls it, as nothing else does.
     /// </summary>
     private void Start() {
         if (Time == null) {
@@ -81,6 +81,7 @@ public class ScreenShake {
     /// When the duration is finished, the offset is reset.
     /// </summary>
     public void Update() {
+        Start();
         // A paused time base freezes both the countdown and the current offset.
         if (Time.TimeScale == 0)
         {

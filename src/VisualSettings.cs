@@ -1,0 +1,5 @@
+/// <summary>
+/// The game's shared visual settings.
+/// </summary>
+public class VisualSettings : VisualSettingsBase<VisualSettings> {
+}
