@@ -28,7 +28,7 @@ public class ShapeTests : SceneTest {
 
     [Fact]
     public void PolygonTurnsWorldPointsLocalAndWrapsHandleAngles() {
-        var parent = Add<Triangle>("{}");
+        var parent = Add<MeshFilter>("{}");
         parent.transform.localPosition = new Vector3(1, 1);
         var polygon = Add<RageShapePolygon>("{\"point\":[{\"x\":1,\"y\":1},{\"x\":3,\"y\":1},{\"x\":2,\"y\":4}],\"pointsAreWorldPositions\":true,"
             + "\"controlPointDistance\":1,\"pointAngles\":[{\"angle\":-30,\"length\":1}]}", parent.transform);
