@@ -50,6 +50,11 @@ public class Triangle : MonoBehaviour {
     /// points the triangles are (0,1,2), (0,2,3), (0,3,1).
     /// </summary>
     public void UpdateMesh() {
+        // The previous mesh is HideAndDontSave too, so it is destroyed before it is replaced.
+        if (mesh != null) {
+            DestroyImmediate(mesh);
+        }
+
         mesh = new Mesh();
         mesh.name = "Generated Triangle Mesh";
         mesh.hideFlags = HideFlags.HideAndDontSave;
@@ -62,7 +67,7 @@ public class Triangle : MonoBehaviour {
 
         for (int i = 0; i < vertices.Length; i++) {
             colors[i] = Color.white;
-            normals[i] = transform.TransformDirection(normal);
+            normals[i] = normal;
         }
 
         Vector3 middlePoint = new Vector3();
