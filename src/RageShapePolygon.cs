@@ -37,7 +37,7 @@ public class RageShapePolygon : AbstractRageShape {
 
             // Default handle is perpendicular to the point's direction from the origin, so a point
             // at the origin gets a zero handle.
-            var handleMethodDirection = new Vector3(position.y, -position.x).normalized * controlPointDistance * scale;
+            var handlePosition = new Vector3(position.y, -position.x).normalized * controlPointDistance * scale;
             if (pointAngles != null && i < pointAngles.Length) {
                 // ControlPoint is a class, so the angle wrapping below is written back into the
                 // serialized array.
@@ -49,10 +49,10 @@ public class RageShapePolygon : AbstractRageShape {
                     handleData.angle -= 360;
                 }
 
-                handleMethodDirection = UnityHelper.CreateVector2AngleDeg(handleData.angle) * handleData.length * controlPointDistance * scale;
+                handlePosition = UnityHelper.CreateVector2AngleDeg(handleData.angle) * handleData.length * controlPointDistance * scale;
             }
 
-            SetNaturalPoint(i, position, handleMethodDirection, 1);
+            SetNaturalPoint(i, position, handlePosition, 1);
         }
 
         RefreshMesh();
