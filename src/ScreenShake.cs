@@ -123,12 +123,12 @@ public class ScreenShake {
     }
 
     private void UpdateOffset() {
-        float power = CurrentPower;
+        float currentPower = CurrentPower;
 
         // Offset lies anywhere within a circle whose radius is the current power.
-        CurrentOffset = UnityEngine.Random.insideUnitCircle * power;
+        CurrentOffset = UnityEngine.Random.insideUnitCircle * currentPower;
 
-        float anglePower = power * powerToAngleConversion;
+        float anglePower = currentPower * powerToAngleConversion;
         CurrentRotation = Quaternion.Euler(0, 0, UnityEngine.Random.Range(-anglePower, anglePower));
     }
 
