@@ -70,8 +70,7 @@ public class Triangle : MonoBehaviour {
             normals[i] = normal;
         }
 
-        Vector3 middlePoint = new Vector3();
-        middlePoint = points.Aggregate(middlePoint, (current, point) => current + point);
+        Vector3 middlePoint = points.Aggregate(Vector3.zero, (current, point) => current + point);
         middlePoint /= points.Length;
 
         vertices[0] = middlePoint;
